@@ -168,9 +168,8 @@ namespace WifiC4Config.Command
                     UsbHidDevice.Instance.OpenDevice(int.Parse(vid, System.Globalization.NumberStyles.HexNumber), int.Parse(pid, System.Globalization.NumberStyles.HexNumber));
                 }
                 UsbHidDevice.Instance.SendMessage(new RestartDevice());
+                return true;
             }
-            // Returns false whether or not the command was sent; Timming and ClearStoreData do the
-            // same.
             return false;
         }
         /// <summary>
@@ -190,6 +189,7 @@ namespace WifiC4Config.Command
                 // yyyy-MM-dd HH:mm:ss form.
                 DictItem item = DictItemManager.Instance.CreateDict((short)5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
+                return true;
             }
             return false;
         }
@@ -209,6 +209,7 @@ namespace WifiC4Config.Command
                 // Clearing is done by writing "0" to dictionary 5016.
                 DictItem item = DictItemManager.Instance.CreateDict(5016,"0");
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
+                return true;
             }
             return false;
         }

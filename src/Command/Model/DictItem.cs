@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Xml.Serialization;
 
 namespace WifiC4Config.Command.Model
 {
@@ -46,6 +47,7 @@ namespace WifiC4Config.Command.Model
         /// <summary>
         /// 值的含义
         /// </summary>
+        [XmlIgnore]
         public Dictionary<string, string> ValueDescription { get; set; }
         /// <summary>
         /// 是否只读

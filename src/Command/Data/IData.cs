@@ -1,0 +1,9 @@
+namespace WifiC4Config.Command.Data
+{
+    /// <summary>
+    /// 设备返回的数据
+    /// </summary>
+    public interface IData
+    {
+    }
+}

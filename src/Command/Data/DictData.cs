@@ -35,19 +35,20 @@ namespace WifiC4Config.Command.Data
 
         private static string ToValue(DataTypes dataType, byte[] value)
         {
-            byte[] bigEndian = value.Reverse().ToArray();
+            // 设备按大端发送，BitConverter 按本机小端读取
+            byte[] littleEndian = value.Reverse().ToArray();
             switch (dataType)
             {
                 case DataTypes.INT16U:
-                    return BitConverter.ToUInt16(bigEndian, 0).ToString();
+                    return BitConverter.ToUInt16(littleEndian, 0).ToString();
                 case DataTypes.INT16S:
-                    return BitConverter.ToInt16(bigEndian, 0).ToString();
+                    return BitConverter.ToInt16(littleEndian, 0).ToString();
                 case DataTypes.INT32U:
-                    return BitConverter.ToUInt32(bigEndian, 0).ToString();
+                    return BitConverter.ToUInt32(littleEndian, 0).ToString();
                 case DataTypes.INT32S:
-                    return BitConverter.ToInt32(bigEndian, 0).ToString();
+                    return BitConverter.ToInt32(littleEndian, 0).ToString();
                 case DataTypes.FLOAT:
-                    return BitConverter.ToSingle(bigEndian, 0).ToString();
+                    return BitConverter.ToSingle(littleEndian, 0).ToString();
                 case DataTypes.CHAR:
                     return ((char)value[0]).ToString();
                 case DataTypes.STRING:

@@ -43,6 +43,7 @@ namespace WifiC4Config.Tests
 
         [Theory]
         [InlineData(DataTypes.INT8U, "200", "C8")]
+        [InlineData(DataTypes.INT8S, "-1", "FF")]
         [InlineData(DataTypes.INT16U, "4660", "1234")]
         [InlineData(DataTypes.INT16S, "-2", "FFFE")]
         [InlineData(DataTypes.INT32U, "305419896", "12345678")]
@@ -50,7 +51,7 @@ namespace WifiC4Config.Tests
         [InlineData(DataTypes.FLOAT, "-2", "C0000000")]
         [InlineData(DataTypes.CHAR, "A", "41")]
         [InlineData(DataTypes.STRING, "中", "E4B8AD")]
-        [InlineData(DataTypes.IP, "1.2.3.300", "0102032C")]
+        [InlineData(DataTypes.IP, "192.168.1.44", "C0A8012C")]
         [InlineData(DataTypes.BCD, "20261215", "20261215")]
         public void Entries_AreEncodedPerDataType(DataTypes dataType, string value, string hex)
         {

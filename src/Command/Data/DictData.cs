@@ -39,6 +39,8 @@ namespace WifiC4Config.Command.Data
             byte[] littleEndian = value.Reverse().ToArray();
             switch (dataType)
             {
+                case DataTypes.INT8S:
+                    return ((sbyte)value[0]).ToString();
                 case DataTypes.INT16U:
                     return BitConverter.ToUInt16(littleEndian, 0).ToString();
                 case DataTypes.INT16S:

@@ -70,12 +70,12 @@ namespace WifiC4Config.Command.Model
                 case DataTypes.INT8S:
                     try
                     {
-                        // Both 8-bit types accept only base-10 text from 0 to 255; a null string
-                        // converts to 0 rather than failing.
-                        byte btValue = Convert.ToByte(strValue, 10);
+                        // Base-10 text only: INT8U from 0 to 255, INT8S from -128 to 127; a null
+                        // string converts to 0 rather than failing.
+                        int btValue = DataType == DataTypes.INT8S ? (int)Convert.ToSByte(strValue, 10) : Convert.ToByte(strValue, 10);
 
-                        // MinValue and MaxValue both 0 means no range is set; every type below
-                        // uses the same rule.
+                        // MinValue and MaxValue both 0 means no range is set; every numeric type
+                        // below uses the same rule.
                         if (MinValue == 0 && MaxValue == 0)
                         {
                             return true;
@@ -258,15 +258,9 @@ namespace WifiC4Config.Command.Model
                 case DataTypes.STRING:
                     try
                     {
-                        // Length counts UTF-8 bytes, so "中" uses 3. When MinValue and MaxValue are
-                        // both 0, Length is not checked. A null strValue throws and gives the
-                        // format message.
+                        // Length counts UTF-8 bytes, so "中" uses 3. A null strValue throws and
+                        // gives the format message.
                         var bytes = Encoding.UTF8.GetBytes(strValue);
-
-                        if (MinValue == 0 && MaxValue == 0)
-                        {
-                            return true;
-                        }
 
                         if (bytes.Length <= Length)
                         {
@@ -287,13 +281,15 @@ namespace WifiC4Config.Command.Model
                     try
                     {
                         List<byte> ipBys = new List<byte>();
-                        // Each dot-separated part must parse as 0 to 65535, and the number of
-                        // parts is not checked. The byte cast keeps only the low 8 bits, so 300
-                        // becomes 44.
+                        // Four dot-separated parts, each from 0 to 255.
                         string[] items = strValue.Split('.');
+                        if (items.Length != 4)
+                        {
+                            throw new FormatException();
+                        }
                         foreach (var item in items)
                         {
-                            ipBys.Add((byte)ushort.Parse(item));
+                            ipBys.Add(byte.Parse(item));
                         }
                         ipBys.ToArray();
                         return true;
@@ -342,6 +338,7 @@ namespace WifiC4Config.Command.Model
                  Length=Length,
                  MinValue=MinValue,
                  MaxValue=MaxValue,
+                 Multiple=Multiple,
                  ValueDescription=ValueDescription
             };
         }

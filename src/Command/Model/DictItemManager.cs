@@ -72,6 +72,8 @@ namespace WifiC4Config.Command.Model
         {
             switch (dataType)
             {
+                case DataTypes.INT8S:
+                    return new[] { (byte)Convert.ToSByte(value, 10) };
                 case DataTypes.INT16U:
                     return BitConverter.GetBytes(Convert.ToUInt16(value)).Reverse().ToArray();
                 case DataTypes.INT16S:
@@ -87,7 +89,7 @@ namespace WifiC4Config.Command.Model
                 case DataTypes.STRING:
                     return Encoding.UTF8.GetBytes(value);
                 case DataTypes.IP:
-                    return value.Split('.').Select(p => (byte)ushort.Parse(p)).ToArray();
+                    return value.Split('.').Select(p => byte.Parse(p)).ToArray();
                 case DataTypes.BCD:
                     return value.ToHexBytes();
                 default:

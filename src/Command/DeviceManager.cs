@@ -187,7 +187,7 @@ namespace WifiC4Config.Command
 
                 // The clock is set by writing dictionary 5006 as 19 characters of local time in
                 // yyyy-MM-dd HH:mm:ss form.
-                DictItem item = DictItemManager.Instance.CreateDict((short)5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                DictItem item = DictItemManager.Instance.CreateDict(5006, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
                 return true;
             }

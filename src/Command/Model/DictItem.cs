@@ -280,7 +280,6 @@ namespace WifiC4Config.Command.Model
                 case DataTypes.IP:
                     try
                     {
-                        List<byte> ipBys = new List<byte>();
                         // Four dot-separated parts, each from 0 to 255.
                         string[] items = strValue.Split('.');
                         if (items.Length != 4)
@@ -289,9 +288,8 @@ namespace WifiC4Config.Command.Model
                         }
                         foreach (var item in items)
                         {
-                            ipBys.Add(byte.Parse(item));
+                            byte.Parse(item);
                         }
-                        ipBys.ToArray();
                         return true;
                     }
                     catch

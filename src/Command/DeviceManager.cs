@@ -15,7 +15,7 @@ namespace WifiC4Config.Command
         /// 接受新字典数据事件委托
         /// </summary>
         /// <param name="data"></param>
-        public delegate void OnReceiveDictDataHanlder(DictData data);
+        public delegate void OnReceiveDictDataHandler(DictData data);
         /// <summary>
         /// 接受设备数据委托
         /// </summary>
@@ -29,7 +29,7 @@ namespace WifiC4Config.Command
         /// <summary>
         /// 事件 定时接收字典事件
         /// </summary>
-        public event OnReceiveDictDataHanlder OnReceiveDictData;
+        public event OnReceiveDictDataHandler OnReceiveDictData;
         /// <summary>
         /// 事件，接收存储设备数据事件
         /// </summary>

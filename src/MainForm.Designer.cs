@@ -34,7 +34,7 @@ namespace WifiC4Config
             this.btnRead = new System.Windows.Forms.Button();
             this.btnWrite = new System.Windows.Forms.Button();
             this.btnReadStore = new System.Windows.Forms.Button();
-            this.btnTimming = new System.Windows.Forms.Button();
+            this.btnTiming = new System.Windows.Forms.Button();
             this.btnClearStore = new System.Windows.Forms.Button();
             this.btnRestart = new System.Windows.Forms.Button();
             this.grid = new System.Windows.Forms.DataGridView();
@@ -54,7 +54,7 @@ namespace WifiC4Config
             this.pnlButtons.Controls.Add(this.btnRead);
             this.pnlButtons.Controls.Add(this.btnWrite);
             this.pnlButtons.Controls.Add(this.btnReadStore);
-            this.pnlButtons.Controls.Add(this.btnTimming);
+            this.pnlButtons.Controls.Add(this.btnTiming);
             this.pnlButtons.Controls.Add(this.btnClearStore);
             this.pnlButtons.Controls.Add(this.btnRestart);
             this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Top;
@@ -94,12 +94,12 @@ namespace WifiC4Config
             this.btnReadStore.Text = "读取存储数据";
             this.btnReadStore.Click += new System.EventHandler(this.btnReadStore_Click);
             // 
-            // btnTimming
+            // btnTiming
             // 
-            this.btnTimming.AutoSize = true;
-            this.btnTimming.Name = "btnTimming";
-            this.btnTimming.Text = "校准时间";
-            this.btnTimming.Click += new System.EventHandler(this.btnTimming_Click);
+            this.btnTiming.AutoSize = true;
+            this.btnTiming.Name = "btnTiming";
+            this.btnTiming.Text = "校准时间";
+            this.btnTiming.Click += new System.EventHandler(this.btnTiming_Click);
             // 
             // btnClearStore
             // 
@@ -180,7 +180,7 @@ namespace WifiC4Config
         private System.Windows.Forms.Button btnRead;
         private System.Windows.Forms.Button btnWrite;
         private System.Windows.Forms.Button btnReadStore;
-        private System.Windows.Forms.Button btnTimming;
+        private System.Windows.Forms.Button btnTiming;
         private System.Windows.Forms.Button btnClearStore;
         private System.Windows.Forms.Button btnRestart;
         private System.Windows.Forms.DataGridView grid;

@@ -166,9 +166,9 @@ namespace WifiC4Config
             AwaitAnswer(DeviceManager.Instance.ReadStoreData());
         }
 
-        private void btnTimming_Click(object sender, EventArgs e)
+        private void btnTiming_Click(object sender, EventArgs e)
         {
-            AwaitAnswer(DeviceManager.Instance.Timming());
+            AwaitAnswer(DeviceManager.Instance.Timing());
         }
 
         private void btnClearStore_Click(object sender, EventArgs e)

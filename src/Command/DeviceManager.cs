@@ -176,7 +176,7 @@ namespace WifiC4Config.Command
         /// 校准设备时间
         /// </summary>
         /// <returns></returns>
-        public bool Timming()
+        public bool Timing()
         {
             if (this.IsDeviceInserted)
             {

@@ -32,7 +32,7 @@ namespace WifiC4Config.Tests
             Assert.False(Device.ReadDeviceDict(5006));
             Assert.False(Device.WriteDeviceDict(new List<DictItem> { DictItemManager.Instance.CreateDict(5016, "1") }));
             Assert.False(Device.ReadStoreData());
-            Assert.False(Device.Timming());
+            Assert.False(Device.Timing());
             Assert.False(Device.ClearStoreData());
             Assert.False(Device.Restart());
         }
@@ -75,11 +75,11 @@ namespace WifiC4Config.Tests
         }
 
         [Fact]
-        public void Timming_SetsTheClockToLocalTime()
+        public void Timing_SetsTheClockToLocalTime()
         {
             TestDevice.Write(Clock);
             Device.CheckDevice();
-            Assert.True(Device.Timming());
+            Assert.True(Device.Timing());
             Assert.Equal(new short[] { 5006 }, TestDevice.Next<AckData>().DictIds);
             var clock = DateTime.ParseExact(Read(5006)[5006], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             Assert.InRange((DateTime.Now - clock).TotalSeconds, 0, 10);

@@ -17,7 +17,7 @@ namespace WifiC4Config.Command
         /// <summary>
         /// Static and overwritten by every new ReadDict, so it holds only the latest message built.
         /// </summary>
-        public static byte[] couData=new byte[256];
+        public static byte[] lastMessageData=new byte[256];
         /// <summary>
         /// 主机请求设备字典，设备收到此命令后，根据提供的字典ID进行响应
         /// </summary>
@@ -40,8 +40,8 @@ namespace WifiC4Config.Command
                 Array.Reverse(idBytes);
                 data.AddRange(idBytes);
             }
-           couData= data.CreateCommandMessage().ToArray();
-            // Each call builds its own array, so couData and MessageData do not share one.
+           lastMessageData= data.CreateCommandMessage().ToArray();
+            // Each call builds its own array, so lastMessageData and MessageData do not share one.
             MessageData = data.CreateCommandMessage().ToArray();
         }
 
